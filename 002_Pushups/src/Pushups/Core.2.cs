@@ -5,6 +5,7 @@ using System.Reflection;
 using System.IO;
 using System.Xml.Linq;
 using Microsoft.WindowsMobile.PocketOutlook;
+using Pushups;
 
 
 namespace pushups

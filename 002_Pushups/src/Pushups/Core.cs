@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using pushups;
 
 namespace Pushups
 {
@@ -13,14 +14,14 @@ namespace Pushups
         /// </summary>
         public static bool LoadPlan()
         {
-            List<PlanItem> items;
+            List<Plan> items;
 
             try
             {
                 // Each PLAN element must hold DAY, WEEK and REST. A missing one makes the int cast
                 // throw, so the whole load fails rather than skipping the item.
                 var logItems = from e in XElement.Load(Program.AppDir + @"\plan").Elements("PLAN")
-                               select new PlanItem
+                               select new Plan
                                {
                                    DAY = (int)e.Element("DAY"),
                                    WEEK = (int)e.Element("WEEK"),
@@ -30,7 +31,7 @@ namespace Pushups
                                    REST = (int)e.Element("REST")
                                };
 
-                items = logItems.ToList<PlanItem>();
+                items = logItems.ToList<Plan>();
                 Program.ThePlan = items;
             }
             catch (Exception ex)
@@ -303,7 +304,7 @@ namespace Pushups
                     Program.TodaysLog.DAY = last.DAY + 1;
                 }
 
-                foreach (PlanItem plan in Program.ThePlan)
+                foreach (Plan plan in Program.ThePlan)
                 {
                     // Only the first plan item matching program week and weekday is used. If none
                     // matches, REPS, REPSCOMP and RESTTAKEN are left unset.

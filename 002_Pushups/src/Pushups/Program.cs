@@ -4,14 +4,15 @@ using System.Reflection;
 using System.IO;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
+using pushups;
 
 namespace Pushups
 {
     static class Program
     {
-        public static string AppDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase).Replace(@"file:\", "");
+        public static string AppDir = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
         public static string LogPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + @"\PushupLog\log";
-        public static List<PlanItem> ThePlan = new List<PlanItem>();
+        public static List<Plan> ThePlan = new List<Plan>();
         public static List<TestEntry> Tests = new List<TestEntry>();
         public static List<LogEntry> Log = new List<LogEntry>();
         public static short CurrentLevel = 0;
@@ -20,6 +21,11 @@ namespace Pushups
         public static Boolean FinalWeek = false;
         public static Boolean AtFinalTest = false;
         public static LogEntry TodaysLog;
+        /// <summary>
+        /// The other version's core, behind ucReset; nothing in this version opens it.
+        /// </summary>
+        public static pushups.Core AppCore = new pushups.Core();
+        public static ProgramStatus CoreStatus;
         /// <summary>
         /// Counts nested DisableDeviceSleep calls; the timer exists only while the count is above
         /// zero.
@@ -92,5 +98,10 @@ namespace Pushups
 
             return;
         }
+    }
+
+    public enum ProgramStatus
+    {
+        FirstRun
     }
 }

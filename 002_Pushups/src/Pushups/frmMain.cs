@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
 using System.Threading;
+using pushups.UserControls;
 
 namespace Pushups
 {
@@ -273,8 +274,8 @@ namespace Pushups
                     (new DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments) + "\\PushupLog\\")).Create();
                     pnlWelcome.Left = 10;
                     pnlWelcome.Top = 10;
-                    pnlWelcome.Height = this.Height - 20;
-                    pnlWelcome.Width = this.Width - 20;
+                    pnlWelcome.Height = this.ClientSize.Height - 20;
+                    pnlWelcome.Width = this.ClientSize.Width - 20;
                     pnlMessage.Text = "Welcome to 100 Push-ups for windows mobile. The aim of this program it to get you to do 100 push-ups in just 6 weeks. To get you started we need to find out what programme level to put you on. For this we need to see how many push-ups you can perform by doing a test. Each week you will be asked to perform this test so that we can ensure you are on the right level and to track your progress. Don't worry if the program repeats a week. This is done purposely for your benefit as we don't want you to fail :) So now its time to see what you can do. On the next screen you will be asked to perform the maximum number of push-ups you can do. Perform as many 'good form' push-ups as you can. Please don't cheat as you will only be cheating yourself.";
                     pnlWelcome.Visible = true;
                     pnlMessage.Start();
@@ -314,14 +315,17 @@ namespace Pushups
             // At the final attempt, Continue opens the programme screen instead of the test.
             if (Program.AtFinalTest)
             {
+                Core.GetTodaysPlan();
                 ucProgramme testScreen = new ucProgramme();
+                testScreen.ParentWidth = this.ClientSize.Width;
+                testScreen.ProgramFinished += new ucProgramme.ProgramFinishedHandler(programme_ProgramFinished);
                 pnlRight.Controls.Add(testScreen);
                 testScreen.Size = pnlRight.Size;
             }
             else
             {
-                ucTest testScreen = new ucTest();
-                testScreen.TestResult += new ucTest.TestResultHandler(testScreen_TestResult);
+                ucTestTime testScreen = new ucTestTime();
+                testScreen.TestResult += new ucTestTime.TestResultHandler(testScreen_TestResult);
                 pnlRight.Controls.Add(testScreen);
                 testScreen.Size = pnlRight.Size;
             }
@@ -415,8 +419,8 @@ namespace Pushups
             if (Core.TestRequired())
             {
                 pnlRight.Controls.Clear();
-                ucTest testScreen = new ucTest();
-                testScreen.TestResult += new ucTest.TestResultHandler(testScreen_TestResult);
+                ucTestTime testScreen = new ucTestTime();
+                testScreen.TestResult += new ucTestTime.TestResultHandler(testScreen_TestResult);
                 pnlRight.Controls.Add(testScreen);
                 testScreen.Size = pnlRight.Size;
             }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.WindowsMobile.PocketOutlook;
+using Pushups;
 
 namespace pushups.UserControls
 {
@@ -107,6 +108,9 @@ namespace pushups.UserControls
 
 		}
 
+		public delegate void TestResultHandler(bool HasResult, int Result);
+		public event TestResultHandler TestResult;
+
 		public ucTestTime()
 		{
 			this.InitializeComponent();
@@ -121,43 +125,20 @@ namespace pushups.UserControls
 					// Empty or non-numeric text throws here. The catch below shows the message and
 					// keeps the panel open.
 					int _TestValue = Convert.ToInt32(this.tbxTestValue.Text);
-					if (Program.AppCore.SetProgram(_TestValue))
+					// The owner sets the programme and saves the log.
+					if (TestResult != null)
 					{
-						Program.AppCore.CurrentLogEntry.COMPDATE = DateTime.Today;
-						Program.AppCore.CurrentLogEntry.Status = EntryStatus.TestEntered;
+						TestResult(true, _TestValue);
+					}
 
-						if (Program.AppCore.SaveLog(true))
-						{
-							// The entry before the last decides what to book: three sessions below
-							// week 6, otherwise one final test. A log with one entry gets three.
-							if (Program.AppCore.Log.Count > 1)
-							{
-								if (Program.AppCore.Log[Program.AppCore.Log.Count - 2].WEEK < 6)
-								{
-									this.AddToCalender(3);
-								}
-								else
-								{
-									this.AddToCalender(1);
-								}
-							}
-							else
-							{
-								this.AddToCalender(3);
-							}
-
-							Program.CoreStatus = ProgramStatus.TestJustEntered;
-						}
-						else
-						{
-							MessageBox.Show("Error saving Log.");
-							// Returning skips Dispose so the user can try again.
-							return;
-						}
+					// Three sessions while programme weeks remain, otherwise one final test.
+					if (Program.ProgramWeek <= 6)
+					{
+						this.AddToCalender(3);
 					}
 					else
 					{
-						Program.CoreStatus = ProgramStatus.DatabaseError;
+						this.AddToCalender(1);
 					}
 					this.Dispose(true);
 				}
@@ -201,7 +182,7 @@ namespace pushups.UserControls
 				}
 				else
 				{
-					_Appo.Subject = "100 Push-ups - Week " + Program.AppCore.CurrentLogEntry.WEEK + " Day " + _X;
+					_Appo.Subject = "100 Push-ups - Week " + Program.CurrentWeek + " Day " + _X;
 				}
 				_AppDate = _AppDate.AddDays(2);
 				_Appo.Update();
