@@ -1,4 +1,4 @@
-// Stand-in for the gtControls library's gtTransLabel: a label that places its text by
+// Stand-in for the gtControls library's gtTransLabel: a one-line label that places its text by
 // TextAlignment (across) and TextPosition (down).
 using System;
 using System.Drawing;
@@ -18,7 +18,7 @@ namespace gtControls
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            using (StringFormat format = new StringFormat { Alignment = TextAlignment, LineAlignment = TextPosition })
+            using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap) { Alignment = TextAlignment, LineAlignment = TextPosition })
             using (SolidBrush text = new SolidBrush(ForeColor))
             {
                 e.Graphics.DrawString(Text, Font, text, new RectangleF(0, 0, Width, Height), format);

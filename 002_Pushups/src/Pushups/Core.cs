@@ -106,9 +106,8 @@ namespace Pushups
                     Program.CurrentWeek = Program.Tests[Program.Tests.Count - 1].CurrentWeek;
                 }
 
-                // This reads the last log entry, so it throws when ProgramWeek is 6 and the log is
-                // empty. The catch below then turns that into a false return.
-                if (Program.ProgramWeek == 6 && Program.Log[Program.Log.Count - 1].WEEKDAY == 3)
+                // Week 6 is done when its test has its three sessions, as TestRequired counts them.
+                if (Program.ProgramWeek == 6 && Program.Log.Count == Program.Tests.Count * 3)
                 {
                     Program.AtFinalTest = true;
                 }
