@@ -275,10 +275,10 @@ namespace zalreTor
         {
             if (theBitmap != null)
             {
-                e.Graphics.Clip = new Region(new Rectangle(this.Location.X, this.Location.Y,
+                e.Graphics.Clip = new Region(new Rectangle(0, 0,
                     ClientWidth, ClientHeight));
                 // Copies the ClientHeight-tall slice that starts at slidingY.
-                e.Graphics.DrawImage(theBitmap, new Rectangle(this.Location.X, this.Location.Y,
+                e.Graphics.DrawImage(theBitmap, new Rectangle(0, 0,
                     ClientWidth, ClientHeight), new Rectangle(0, slidingY, ClientWidth, ClientHeight),
                         GraphicsUnit.Pixel);
             }

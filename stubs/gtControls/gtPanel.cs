@@ -13,7 +13,21 @@ namespace gtControls
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
         }
 
-        public int ArcSize { get; set; }
+        private int arcSize;
+
+        /// <summary>
+        /// Diameter of the rounded corners; docked controls keep clear of them, so a tap on the
+        /// rim still reaches the panel.
+        /// </summary>
+        public int ArcSize
+        {
+            get { return arcSize; }
+            set
+            {
+                arcSize = value;
+                Padding = new Padding(value / 2);
+            }
+        }
         public Color BlendColor1 { get; set; }
         public Color BlendColor2 { get; set; }
 

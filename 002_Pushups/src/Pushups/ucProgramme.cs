@@ -21,6 +21,8 @@ namespace Pushups
         private Label[] lblSets;
         private gtControls.gtButton btnDone;
         private Timer tmrRest;
+        private Font fntSet = new Font("Tahoma", 10F, FontStyle.Regular);
+        private Font fntCurrentSet = new Font("Tahoma", 14F, FontStyle.Bold);
 
         private int parentWidth;
         /// <summary>
@@ -145,7 +147,7 @@ namespace Pushups
             for (int i = 0; i < this.lblSets.Length; i++)
             {
                 bool current = i == this.currentSet && !this.tmrRest.Enabled;
-                this.lblSets[i].Font = new Font("Tahoma", current ? 14F : 10F, current ? FontStyle.Bold : FontStyle.Regular);
+                this.lblSets[i].Font = current ? this.fntCurrentSet : this.fntSet;
                 this.lblSets[i].BackColor = current ? Color.FromArgb(72, 132, 194) : this.BackColor;
                 this.lblSets[i].ForeColor = Program.TodaysLog.REPSCOMP[i] ? Color.FromArgb(26, 87, 116) : Color.White;
             }
