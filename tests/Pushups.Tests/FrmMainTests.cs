@@ -44,7 +44,9 @@ namespace Pushups.Tests
         {
             form = App.Start();
 
-            Assert.True(App.Field<gtControls.gtPanel>(form, "pnlWelcome").Visible);
+            gtControls.gtPanel welcome = App.Field<gtControls.gtPanel>(form, "pnlWelcome");
+            Assert.True(welcome.Visible);
+            Assert.True(welcome.Bottom <= form.ClientSize.Height);
             Assert.StartsWith("Welcome to 100 Push-ups", App.Field<gtControls.gtFlickText>(form, "pnlMessage").Text);
             Assert.True(Directory.Exists(App.LogDir));
             Assert.Equal("100 Push-ups BETA", form.Text);
