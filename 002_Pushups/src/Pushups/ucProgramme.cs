@@ -140,7 +140,7 @@ namespace Pushups
         }
 
         /// <summary>
-        /// Marks the current set; sets already done are greyed.
+        /// Marks the current set; sets already done are drawn in dark blue.
         /// </summary>
         private void ShowSets()
         {
