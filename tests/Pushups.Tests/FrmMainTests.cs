@@ -143,6 +143,25 @@ namespace Pushups.Tests
             Assert.Equal("60,1,1,1,0", Assert.Single(Program.Log).RESTTAKEN_S);
         }
 
+        [Fact]
+        public void TodaysProgrammeShowsEveryNumberWholeOnANineSetDay()
+        {
+            App.SaveHistory(6, 17);
+            form = App.Start();
+
+            App.Click(form, "btnToday_Click");
+            ucProgramme programme = (ucProgramme)Screen();
+            Label[] sets = App.Field<Label[]>(programme, "lblSets");
+            Assert.Equal(new[] { 22, 22, 30, 30, 25, 25, 18, 18, 55 }, Program.TodaysLog.REPS);
+            for (int current = 0; current < 2; current++)
+            {
+                Assert.Equal(current, Array.FindIndex(sets, s => s.BackColor != programme.BackColor));
+                Assert.All(sets, s => Assert.True(s.PreferredWidth <= s.Width, s.Text + ": " + s.PreferredWidth + " > " + s.Width));
+                App.Click(programme, "btnDone_Click");
+                App.Click(programme, "btnDone_Click");
+            }
+        }
+
         private ucProgramme StartFinalAttempt()
         {
             App.SaveHistory(6, 18);
@@ -180,9 +199,32 @@ namespace Pushups.Tests
 
             Assert.StartsWith("Don't worry", messages[1]);
             Assert.Equal(15, Program.Log.Count);
+            App.Click(form, "btnToday_Click");
+            Assert.IsType<ucProgramme>(Screen());
+            Assert.Equal("Week 6 Day 1 Level 2", App.Field<Label>(Screen(), "lblDay").Text);
+            Assert.Equal(new[] { 40, 50, 25, 25, 50 }, Program.TodaysLog.REPS);
             App.ClearMemory();
             Assert.True(Core.LoadLog());
             Assert.Equal(15, Program.Log.Count);
+        }
+
+        [Fact]
+        public void FinishingWeekSixLeadsToTheFinalAttemptWithoutARestart()
+        {
+            App.SaveHistory(6, 17);
+            form = App.Start();
+            App.Click(form, "btnToday_Click");
+            ucProgramme programme = (ucProgramme)Screen();
+            for (int set = 1; set < 9; set++)
+            {
+                App.Click(programme, "btnDone_Click");
+                App.Click(programme, "btnDone_Click");
+            }
+            App.Answering(() => App.Click(programme, "btnDone_Click"), "OK");
+
+            App.Click(form, "btnToday_Click");
+
+            Assert.StartsWith("This is it!", App.Field<gtControls.gtFlickText>(form, "pnlMessage").Text);
         }
 
         [Fact]

@@ -22,7 +22,7 @@ namespace Pushups
         private gtControls.gtButton btnDone;
         private Timer tmrRest;
         private Font fntSet = new Font("Tahoma", 10F, FontStyle.Regular);
-        private Font fntCurrentSet = new Font("Tahoma", 14F, FontStyle.Bold);
+        private Font fntCurrentSet = new Font("Tahoma", 11F, FontStyle.Bold);
 
         private int parentWidth;
         /// <summary>
