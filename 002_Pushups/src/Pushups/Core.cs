@@ -106,8 +106,7 @@ namespace Pushups
                     Program.CurrentWeek = Program.Tests[Program.Tests.Count - 1].CurrentWeek;
                 }
 
-                // Week 6 is done when its test has its three sessions, as TestRequired counts them.
-                if (Program.ProgramWeek == 6 && Program.Log.Count == Program.Tests.Count * 3)
+                if (WeekSixDone())
                 {
                     Program.AtFinalTest = true;
                 }
@@ -353,6 +352,15 @@ namespace Pushups
                 return false;
 
             return true;
+        }
+
+        /// <summary>
+        /// Week 6 is done when its test has its three sessions, as TestRequired counts them; the
+        /// final attempt comes next.
+        /// </summary>
+        public static bool WeekSixDone()
+        {
+            return Program.ProgramWeek == 6 && Program.Log.Count == Program.Tests.Count * 3;
         }
 
         /// <summary>

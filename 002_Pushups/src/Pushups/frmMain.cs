@@ -482,7 +482,7 @@ namespace Pushups
                 Program.Log.Add(Program.TodaysLog);
             }
             // The rule LoadLog applies, so the running program goes on as it would after a restart.
-            Program.AtFinalTest = Program.ProgramWeek == 6 && Program.Log.Count == Program.Tests.Count * 3;
+            Program.AtFinalTest = Core.WeekSixDone();
             
             // Reached both after a completed final attempt and after choosing to repeat the week,
             // so the "well done" message shows in both cases.
