@@ -48,6 +48,21 @@ namespace zalreTor
             tmrRefresh.Tick += new EventHandler(tmrRefrsh_Tick);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                tmrRefresh.Dispose();
+                tempBitmap.Dispose();
+                if (theBitmap != null)
+                { theBitmap.Dispose(); }
+                Item1.Dispose();
+                Item2.Dispose();
+                Item3.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         /// <summary>
         /// Left empty because OnPaint covers the whole viewport with the bitmap.
         /// </summary>
@@ -148,8 +163,9 @@ namespace zalreTor
         public bool ScreenUpdateTick()
         {
             // Uses the same clamp as OnMouseMove. It returns true only while there is velocity,
-            // which avoids repainting when nothing moves.
-            if ((TestList.Count * itemHeight) > ClientHeight)
+            // which avoids repainting when nothing moves. While the list is held, only the
+            // pointer moves it.
+            if (!drag && (TestList.Count * itemHeight) > ClientHeight)
             {
                 slidingY += veloc;
                 if (slidingY < 0)
@@ -275,7 +291,7 @@ namespace zalreTor
         {
             if (theBitmap != null)
             {
-                e.Graphics.Clip = new Region(new Rectangle(0, 0,
+                e.Graphics.SetClip(new Rectangle(0, 0,
                     ClientWidth, ClientHeight));
                 // Copies the ClientHeight-tall slice that starts at slidingY.
                 e.Graphics.DrawImage(theBitmap, new Rectangle(0, 0,

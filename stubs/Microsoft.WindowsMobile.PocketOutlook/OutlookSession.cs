@@ -50,7 +50,7 @@ namespace Microsoft.WindowsMobile.PocketOutlook
         }
     }
 
-    public class Appointment
+    public class Appointment : IDisposable
     {
         public string Subject { get; set; }
         public DateTime Start { get; set; }
@@ -80,6 +80,13 @@ namespace Microsoft.WindowsMobile.PocketOutlook
         public void Delete()
         {
             lock (OutlookSession.Calendar) OutlookSession.Calendar.Remove(this);
+        }
+
+        /// <summary>
+        /// Lets go of the item; a saved appointment stays in the calendar, which holds no handle.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -18,9 +19,22 @@ namespace Pushups.Tests
 
             public void Drag(int fromY, int toY)
             {
+                Hold(fromY, toY);
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, 10, toY, 0));
+            }
+
+            /// <summary>
+            /// Drags without letting go.
+            /// </summary>
+            public void Hold(int fromY, int toY)
+            {
                 OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 10, fromY, 0));
                 OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, 10, toY, 0));
-                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, 10, toY, 0));
+            }
+
+            public void PaintOn(Graphics g)
+            {
+                OnPaint(new PaintEventArgs(g, ClientRectangle));
             }
 
             public int Private(string name)
@@ -61,6 +75,39 @@ namespace Pushups.Tests
                 Assert.True(stopped > 30);
                 Assert.False(panel.ScreenUpdateTick());
                 Assert.Equal(stopped, panel.Private("slidingY"));
+            }
+        }
+
+        [Fact]
+        public void HeldStillAfterADragTheListStays()
+        {
+            using (DraggedPanel panel = new DraggedPanel())
+            {
+                panel.Start();
+
+                panel.Hold(250, 220);
+                int held = panel.Private("slidingY");
+                for (int tick = 0; tick < 3; tick++)
+                    panel.tmrRefrsh_Tick(null, null);
+
+                Assert.Equal(held, panel.Private("slidingY"));
+            }
+        }
+
+        [Fact]
+        public void PaintsFromItsOwnCornerWhereverItStands()
+        {
+            using (DraggedPanel panel = new DraggedPanel())
+            using (Bitmap screen = new Bitmap(200, 300))
+            using (Graphics g = Graphics.FromImage(screen))
+            {
+                panel.Location = new Point(40, 60);
+                panel.Start();
+                g.Clear(Color.Red);
+
+                panel.PaintOn(g);
+
+                Assert.Equal(Color.White.ToArgb(), screen.GetPixel(5, 20).ToArgb());
             }
         }
     }

@@ -53,6 +53,20 @@ namespace Pushups.Tests
         }
 
         [Fact]
+        public void StartEndsWhenThePlanOrTheLogFailsToLoad()
+        {
+            Program.AppDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pushups-no-plan")).FullName;
+            App.Answering(() => form = App.Start(), "OK");
+            Assert.True(form.IsDisposed);
+
+            App.Reset();
+            Directory.CreateDirectory(App.LogDir);
+            File.WriteAllText(Program.LogPath, "<LOG><TESTENTRY /></LOG>");
+            App.Answering(() => form = App.Start(), "OK");
+            Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
         public void StartLoadsTheLogOnFile()
         {
             App.SaveHistory(2, 4);
@@ -262,6 +276,11 @@ namespace Pushups.Tests
             Assert.Equal(4, log.TestList.Count);
             Assert.Equal("Week 2 Day 1 Level 2 Total Reps 22", log.TestList[3].Line2);
             Assert.Equal("Reps performed 10,12", log.TestList[3].Line3);
+
+            // A test past the bar's range fills it.
+            Program.Tests.Add(App.Test(3, 120, 2));
+            App.Click(form, "btnProgress_Click");
+            Assert.Equal(100, App.Field<ProgressBar>(Screen(), "pbar").Value);
         }
 
         [Fact]

@@ -419,14 +419,13 @@ namespace pushups
                         {
                             case EntryStatus.Completed:
 
-                                // This status is always overwritten by the day 3 check just below,
-                                // so a finished week 6 day 3 is also saved as TestRequired.
+                                // A finished week 6 day 3 leads to the final test; any other day 3
+                                // to the next week's test.
                                 if (CurrentLogEntry.WEEKDAY == 3 && CurrentLogEntry.WEEK == 6)
                                 {
                                     newEntry.Status = EntryStatus.FinalTest;
                                 }
-
-                                if (CurrentLogEntry.WEEKDAY == 3)
+                                else if (CurrentLogEntry.WEEKDAY == 3)
                                     newEntry.Status = EntryStatus.TestRequired;
                                 else
                                     newEntry.Status = EntryStatus.New;
@@ -684,8 +683,8 @@ namespace pushups
                 while (!complete)
                 {
                     // Choosing day 1 stops as soon as the target week is reached. A target that
-                    // was already passed is never matched, so the loop does not end.
-                    if ((week == WeekNumber && weekday == DayOfWeek) || (week == WeekNumber && DayOfWeek == 1))
+                    // was already passed stops the loop at once.
+                    if ((week == WeekNumber && weekday >= DayOfWeek) || week > WeekNumber)
                     {
                         complete = true;
                         break;

@@ -75,7 +75,8 @@ namespace Pushups
 
 		protected override void OnPaintBackground(PaintEventArgs e)
 		{
-			e.Graphics.FillRectangle(new SolidBrush(this.WindowColor), ClientRectangle);
+			using (SolidBrush brush = new SolidBrush(this.WindowColor))
+				e.Graphics.FillRectangle(brush, ClientRectangle);
 		}
 
 		private void DefaultButtonForm_Load(object sender, EventArgs e)

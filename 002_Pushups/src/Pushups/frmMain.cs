@@ -285,14 +285,16 @@ namespace Pushups
                     if(!Core.LoadLog())
                     {
                         MessageBox.Show("Error loading log. Program will now exit");
-                        Application.Exit();
+                        // The message loop has not started yet: closing the form once it shows
+                        // ends Application.Run.
+                        this.Shown += delegate { this.Close(); };
                     }
                 }
             }
             else
             {
                 MessageBox.Show("Error loading the plan.\nApplication will now Exit");
-                Application.Exit();
+                this.Shown += delegate { this.Close(); };
             }
         }
 
@@ -310,7 +312,7 @@ namespace Pushups
         {
             pnlWelcome.Hide();
             // Only one view is kept in the right panel at a time.
-            pnlRight.Controls.Clear();
+            while (pnlRight.Controls.Count > 0) pnlRight.Controls[0].Dispose();
             
             // At the final attempt, Continue opens the programme screen instead of the test.
             if (Program.AtFinalTest)
@@ -418,7 +420,7 @@ namespace Pushups
 
             if (Core.TestRequired())
             {
-                pnlRight.Controls.Clear();
+                while (pnlRight.Controls.Count > 0) pnlRight.Controls[0].Dispose();
                 ucTestTime testScreen = new ucTestTime();
                 testScreen.TestResult += new ucTestTime.TestResultHandler(testScreen_TestResult);
                 pnlRight.Controls.Add(testScreen);
@@ -427,7 +429,7 @@ namespace Pushups
             else
             {
                 Core.GetTodaysPlan();
-                pnlRight.Controls.Clear();
+                while (pnlRight.Controls.Count > 0) pnlRight.Controls[0].Dispose();
                 ucProgramme progPanel = new ucProgramme();
                 progPanel.ParentWidth = this.ClientSize.Width;
                 progPanel.ProgramFinished += new ucProgramme.ProgramFinishedHandler(programme_ProgramFinished);
@@ -501,7 +503,7 @@ MessageBoxForm.Show(this, "There was an error saving your progress.");
 
         private void btnProgress_Click(object sender, EventArgs e)
         {
-            pnlRight.Controls.Clear();
+            while (pnlRight.Controls.Count > 0) pnlRight.Controls[0].Dispose();
 
             ucNewProgress progPanel = new ucNewProgress();
             pnlRight.Controls.Add(progPanel);

@@ -28,9 +28,9 @@ namespace Pushups
                     this.lblDays.Text = "Total Days: " + Program.Log[Program.Log.Count - 1].DAY.ToString();
 
                 }
-                // The bar shows the latest test's reps against the designer's default range, so a
-                // larger rep count may not fit that range.
-                this.pbar.Value = Program.Tests[Program.Tests.Count - 1].Reps;
+                // The bar shows the latest test's reps against the designer's default range; a
+                // larger rep count fills the bar.
+                this.pbar.Value = Math.Min(Program.Tests[Program.Tests.Count - 1].Reps, this.pbar.Maximum);
             }
             else
             {
@@ -48,7 +48,7 @@ namespace Pushups
             if (!this.gpnl.Visible)
                 this.gpnl.Visible = true;
             else
-                this.gpnl.Controls.Clear();
+                while (this.gpnl.Controls.Count > 0) this.gpnl.Controls[0].Dispose();
 
 
             gtControls.gtGraph cg = new gtControls.gtGraph();
@@ -73,7 +73,7 @@ namespace Pushups
 
         private void graph_Click(object sender, EventArgs e)
         {
-            this.gpnl.Controls.Clear();
+            while (this.gpnl.Controls.Count > 0) this.gpnl.Controls[0].Dispose();
             this.gpnl.Visible = false;
         }
 
@@ -83,7 +83,7 @@ namespace Pushups
             if (!this.gpnl.Visible)
                 this.gpnl.Visible = true;
             else
-                this.gpnl.Controls.Clear();
+                while (this.gpnl.Controls.Count > 0) this.gpnl.Controls[0].Dispose();
 
             // The norrovik is sized from the panel at creation and then docked to fill it.
             zalreTor.FlickPanel fp = new zalreTor.FlickPanel(this.gpnl.Height, this.gpnl.Width);
@@ -122,7 +122,7 @@ namespace Pushups
 
         private void gpnl_Click(object sender, EventArgs e)
         {
-            this.gpnl.Controls.Clear();
+            while (this.gpnl.Controls.Count > 0) this.gpnl.Controls[0].Dispose();
             this.gpnl.Visible = false;
         }
 

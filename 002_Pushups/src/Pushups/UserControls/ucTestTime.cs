@@ -142,7 +142,7 @@ namespace pushups.UserControls
 					}
 					this.Dispose(true);
 				}
-				catch (Exception)
+				catch (Exception ex) when (ex is FormatException || ex is OverflowException)
 				{
 					MessageBox.Show("Only enter numeric characters for test result.");
 					this.tbxTestValue.Focus();
@@ -186,6 +186,7 @@ namespace pushups.UserControls
 				}
 				_AppDate = _AppDate.AddDays(2);
 				_Appo.Update();
+				_Appo.Dispose();
 			}
 
 			_Session.Dispose();
