@@ -85,7 +85,7 @@ namespace Pushups
             else
                 while (this.gpnl.Controls.Count > 0) this.gpnl.Controls[0].Dispose();
 
-            // The norrovik is sized from the panel at creation and then docked to fill it.
+            // The FlickPanel is sized from the panel at creation and then docked to fill it.
             zalreTor.FlickPanel fp = new zalreTor.FlickPanel(this.gpnl.Height, this.gpnl.Width);
 
             if (Program.Log.Count > 0)
