@@ -79,12 +79,12 @@ namespace Pushups
 				e.Graphics.FillRectangle(brush, ClientRectangle);
 		}
 
-		private void DefaultButtonForm_Load(object sender, EventArgs e)
+		private void InputForm_Load(object sender, EventArgs e)
 		{
 			txtInput.Focus();
 		}
 
-		private void txtUserName_TextChanged(object sender, EventArgs e)
+		private void txtInput_TextChanged(object sender, EventArgs e)
 		{
 			// enable OK only while the text is a whole number
 			if (!String.IsNullOrEmpty(txtInput.Text))
@@ -119,12 +119,12 @@ namespace Pushups
 			}
 		}
 
-		private void txtUserName_GotFocus(object sender, EventArgs e)
+		private void txtInput_GotFocus(object sender, EventArgs e)
 		{
 			keyboard.Enabled = true;
 		}
 
-		private void txtUserName_LostFocus(object sender, EventArgs e)
+		private void txtInput_LostFocus(object sender, EventArgs e)
 		{
 			keyboard.Enabled = false;
 		}
@@ -251,9 +251,9 @@ namespace Pushups
             this.txtInput.Name = "txtInput";
             this.txtInput.Size = new System.Drawing.Size(150, 21);
             this.txtInput.TabIndex = 0;
-            this.txtInput.TextChanged += new EventHandler(this.txtUserName_TextChanged);
-            this.txtInput.GotFocus += new EventHandler(this.txtUserName_GotFocus);
-            this.txtInput.LostFocus += new EventHandler(this.txtUserName_LostFocus);
+            this.txtInput.TextChanged += new EventHandler(this.txtInput_TextChanged);
+            this.txtInput.GotFocus += new EventHandler(this.txtInput_GotFocus);
+            this.txtInput.LostFocus += new EventHandler(this.txtInput_LostFocus);
             // 
             // InputForm
             // 
@@ -270,7 +270,7 @@ namespace Pushups
             this.Name = "InputForm";
             this.Text = "Enter your name";
             this.TopMost = true;
-            this.Load += new EventHandler(this.DefaultButtonForm_Load);
+            this.Load += new EventHandler(this.InputForm_Load);
             this.ResumeLayout(false);
         }
     }
