@@ -107,9 +107,8 @@ namespace pushups
                     l.GetRESTTAKENFromString();
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string m = e.Message;
                 return false;
             }
             return true;
@@ -180,9 +179,8 @@ namespace pushups
                 };
                 PushupPlan = LogEntries.ToList<Plan>();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string m = e.Message;
                 return false;
             }
             return true;
@@ -225,8 +223,7 @@ namespace pushups
         /// </summary>
         public int GetPreviousWeekNumber()
         {
-            LogEntry l = Log[Log.Count - 2];
-            return l.WEEK;
+            return Log[Log.Count - 2].WEEK;
         }
 
         /// <summary>
@@ -741,9 +738,8 @@ namespace pushups
                 else
                     return false;
               }
-            catch (Exception e)
+            catch (Exception)
             {
-                string m = e.Message;
                 return false;
             }
           }

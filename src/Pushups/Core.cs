@@ -14,8 +14,6 @@ namespace Pushups
         /// </summary>
         public static bool LoadPlan()
         {
-            List<Plan> items;
-
             try
             {
                 // Each PLAN element must hold DAY, WEEK and REST. A missing one makes the int cast
@@ -31,12 +29,10 @@ namespace Pushups
                                    REST = (int)e.Element("REST")
                                };
 
-                items = logItems.ToList<Plan>();
-                Program.ThePlan = items;
+                Program.ThePlan = logItems.ToList<Plan>();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string s = ex.Message;
                 return false;
             }
 
@@ -50,9 +46,6 @@ namespace Pushups
         /// </summary>
         public static bool LoadLog()
         {
-            List<LogEntry> items;
-            List<TestEntry> tests;
-
             try
             {
                 var logItems = from e in XElement.Load(Program.LogPath).Elements("LOGENTRY")
@@ -69,8 +62,7 @@ namespace Pushups
                                    REST = (int)e.Element("REST")
                                };
 
-                items = logItems.ToList<LogEntry>();
-                Program.Log = items;
+                Program.Log = logItems.ToList<LogEntry>();
 
                 // The reps, rest-taken and completed flags are stored as strings. The arrays must
                 // be rebuilt from those strings before any entry is used.
@@ -95,8 +87,7 @@ namespace Pushups
                                     ProgramNo = (int)e.Element("PROG")
                                 };
 
-                tests = testItems.ToList<TestEntry>();
-                Program.Tests = tests;
+                Program.Tests = testItems.ToList<TestEntry>();
 
                 // With no tests on file, ProgramWeek and CurrentWeek keep the values they already
                 // had.
@@ -111,9 +102,8 @@ namespace Pushups
                     Program.AtFinalTest = true;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string s = ex.Message;
                 return false;
             }
 

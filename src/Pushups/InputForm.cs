@@ -93,7 +93,7 @@ namespace Pushups
 				{
 					// Only an int parse enables OK. Decimals, signs out of range and other text
 					// leave it disabled, which keeps the Input getter from throwing after OK.
-					int test = int.Parse(txtInput.Text);
+					int.Parse(txtInput.Text);
 					btnOK.Enabled = true;
 				}
 				catch (Exception)

@@ -149,7 +149,7 @@ namespace pushups
                 this.REPS_S += this.REPS[z].ToString() + ",";
             }
             this.RESTTAKEN_S = this.RESTTAKEN_S.TrimEnd(',');
-            this.REPSCOMP_S = this.REPSCOMP_S.TrimEnd(','); ;
+            this.REPSCOMP_S = this.REPSCOMP_S.TrimEnd(',');
             this.REPS_S = this.REPS_S.TrimEnd(',');
         }
     }

@@ -346,7 +346,7 @@ namespace Pushups
             {
                 if (Core.SetProgram(Result, Core.CheckFirstRun()))
                 {
-                    Program.Tests.Add(new TestEntry(DateTime.Now, Result, (int)Program.CurrentLevel, Program.ProgramWeek, Program.CurrentWeek, Program.FinalWeek));
+                    Program.Tests.Add(new TestEntry(DateTime.Now, Result, Program.CurrentLevel, Program.ProgramWeek, Program.CurrentWeek, Program.FinalWeek));
                     if (!Core.SaveLog())
                     {
                         MessageBox.Show("Error saving log.");

@@ -87,8 +87,7 @@ namespace zalreTor
         /// </summary>
         public void tmrRefrsh_Tick(object sender, EventArgs e)
         {
-            bool needsRefresh = false;
-            needsRefresh = ScreenUpdateTick();
+            bool needsRefresh = ScreenUpdateTick();
             timerCount++;
             // The counter is reset to 0 here, so it stays in the range 1 to 5.
             if (timerCount % 5 == 0)

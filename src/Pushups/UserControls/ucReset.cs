@@ -122,11 +122,8 @@ namespace pushups.UserControls
 			int _Week = this.cbxWeek.SelectedIndex + 1;
 			// With no day picked, SelectedIndex is -1 and _Day becomes 0.
 			int _Day = this.cbxDay.SelectedIndex + 1;
-			string strWeek = Convert.ToString(_Week);
-			string strDay = Convert.ToString(_Day);
-			DialogResult _Result;
-			string _Message = "Are you sure you wish to reset to Week " + strWeek + " and day " + strDay + "?";
-			_Result = MessageBox.Show(_Message, "Log Reset", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+			string _Message = "Are you sure you wish to reset to Week " + _Week + " and day " + _Day + "?";
+			DialogResult _Result = MessageBox.Show(_Message, "Log Reset", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 
 			if (_Result == DialogResult.Yes)
 			{
