@@ -166,7 +166,7 @@ namespace pushups
             //XML CONTROLS
             try
             {
-                IEnumerable<Plan> LogEntries =
+                IEnumerable<Plan> PlanRows =
                 from e in XElement.Load(PlanPath).Elements("PLAN")
                 select new Plan
                 {
@@ -177,7 +177,7 @@ namespace pushups
                     REPS3 = (string)e.Element("REPS3"),
                     REST = (int)e.Element("REST")
                 };
-                PushupPlan = LogEntries.ToList<Plan>();
+                PushupPlan = PlanRows.ToList<Plan>();
             }
             catch (Exception)
             {

@@ -18,7 +18,7 @@ namespace Pushups
             {
                 // Each PLAN element must hold DAY, WEEK and REST. A missing one makes the int cast
                 // throw, so the whole load fails rather than skipping the item.
-                var logItems = from e in XElement.Load(Program.AppDir + @"\plan").Elements("PLAN")
+                var planRows = from e in XElement.Load(Program.AppDir + @"\plan").Elements("PLAN")
                                select new Plan
                                {
                                    DAY = (int)e.Element("DAY"),
@@ -29,7 +29,7 @@ namespace Pushups
                                    REST = (int)e.Element("REST")
                                };
 
-                Program.ThePlan = logItems.ToList<Plan>();
+                Program.ThePlan = planRows.ToList<Plan>();
             }
             catch (Exception)
             {
