@@ -10,7 +10,7 @@ using Xunit;
 namespace Pushups.Tests
 {
     /// <summary>
-    /// The jobs, each started from the main window as a user starts it.
+    /// What the program does, each started from the main window as a user starts it.
     /// </summary>
     public class FrmMainTests : IDisposable
     {
